@@ -1,0 +1,6 @@
+public enum ChallengeType {
+    Strength,
+    Endurance,
+    Intelligence,
+    Willpower
+}
