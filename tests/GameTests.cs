@@ -36,6 +36,7 @@ public class GameTests {
         Assert.False(player.DiedDishonorably || player.OdinFriendly || player.ThorFriendly || player.FreyaFriendly || player.LokiFriendly);
         Assert.Equal((2, "AdventuringScene"), (player.Difficulty, scene));
         player.StartAdventure();
+        player.StartAdventure();
         Assert.Equal(1, player.Difficulty);
     }
 
