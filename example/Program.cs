@@ -1,6 +1,5 @@
 // The start: plays the engine's part, with the player's input read from standard input.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,29 +9,28 @@ SceneManager.LoadScene("LoadingScene");
 var player = Scenes.MakePlayer();
 var title = Scenes.MakeTitle();
 Valhalla valhalla = null;
-var commands = new Dictionary<string, Action<string[]>> {
-    ["name"] = words => title.NameEntered(string.Join(" ", words.Skip(1))),
-    ["adventure"] = words => player.StartAdventure(),
-    ["valhalla"] = words => {
-        player.Glory = int.Parse(words[1]);
-        player.OdinFriendly = words.Contains("odin");
-        player.ThorFriendly = words.Contains("thor");
-        player.FreyaFriendly = words.Contains("freya");
-        player.LokiFriendly = words.Contains("loki");
-        valhalla = Scenes.MakeValhalla();
-    },
-    ["odin"] = words => Scenes.Click(valhalla.OdinBubble, valhalla.OdinButton),
-    ["thor"] = words => Scenes.Click(valhalla.ThorBubble, valhalla.ThorButton),
-    ["freya"] = words => Scenes.Click(valhalla.FreyaBubble, valhalla.FreyaButton),
-    ["loki"] = words => Scenes.Click(valhalla.LokiBubble, valhalla.LokiButton),
-    ["continue"] = words => valhalla.ContinueButton(),
-    ["wait"] = words => Scenes.Frame(valhalla, float.Parse(words[1]))
-};
 for (var line = ""; line != null; line = Console.ReadLine()) {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-    if (words.Length > 0 && commands.TryGetValue(words[0], out var command)) {
-        command(words);
-    }
+    Action command = words.FirstOrDefault() switch {
+        "name" => () => title.NameEntered(string.Join(" ", words.Skip(1))),
+        "adventure" => () => player.StartAdventure(),
+        "valhalla" => () => {
+            player.Glory = int.Parse(words[1]);
+            player.OdinFriendly = words.Contains("odin");
+            player.ThorFriendly = words.Contains("thor");
+            player.FreyaFriendly = words.Contains("freya");
+            player.LokiFriendly = words.Contains("loki");
+            valhalla = Scenes.MakeValhalla();
+        },
+        "odin" => () => Scenes.Click(valhalla.OdinBubble, valhalla.OdinButton),
+        "thor" => () => Scenes.Click(valhalla.ThorBubble, valhalla.ThorButton),
+        "freya" => () => Scenes.Click(valhalla.FreyaBubble, valhalla.FreyaButton),
+        "loki" => () => Scenes.Click(valhalla.LokiBubble, valhalla.LokiButton),
+        "continue" => () => valhalla.ContinueButton(),
+        "wait" => () => Scenes.Frame(valhalla, float.Parse(words[1])),
+        _ => () => { }
+    };
+    command();
     Console.WriteLine($"{SceneManager.GetActiveScene().name}: {player.PlayerName}, strength {player.Strength}, endurance {player.Endurance}, intelligence {player.Intelligence}, willpower {player.Willpower}, glory {player.Glory}, difficulty {player.Difficulty}, {player.CurrentChallenge}");
     if (valhalla != null) {
         Console.WriteLine($"  {valhalla.AvailableText.text}, fade {valhalla.Fade.Overlay.alpha:0.##}");

@@ -40,7 +40,7 @@ public class GameTests {
         Assert.Equal(1, player.Difficulty);
     }
 
-    // Prices: the god's for Strength, Endurance, Intelligence and Willpower.
+    // prices: the god's base price of each stat, in ChallengeType's order.
     static int assertBubble(GameObject bubble, bool friendly, params int[] prices) {
         var player = PlayerStats.Instance;
         var offer = (int)Enum.Parse<ChallengeType>(Scenes.TextOf(bubble, "Offer")[3..]);
