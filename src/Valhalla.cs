@@ -35,7 +35,6 @@ public class Valhalla : MonoBehaviour {
     private int lokiPrice;
 
     private void Start() {
-        var player = PlayerStats.Instance;
         odinOffer = selectOffer(odinOdds);
         thorOffer = selectOffer(thorOdds);
         freyaOffer = selectOffer(freyaOdds);
